@@ -119,7 +119,7 @@ namespace PS3Tools
             xe1.Add(new XElement("param", new XAttribute("key", "DISC_ID"), new XAttribute("fmt", "utf8"), new XAttribute("max_len", "16"), m_DISC_ID));
             xe1.Add(new XElement("param", new XAttribute("key", "DISC_NUMBER"), new XAttribute("fmt", "int32"), new XAttribute("max_len", "4"), m_DISC_NUMBER));
             xe1.Add(new XElement("param", new XAttribute("key", "DISC_TOTAL"), new XAttribute("fmt", "int32"), new XAttribute("max_len", "4"), m_DISC_TOTAL));
-            xe1.Add(new XElement("param", new XAttribute("key", "DISC_VERSION"), new XAttribute("utf8", "int32"), new XAttribute("max_len", "8"), m_DISC_VERSION));
+            xe1.Add(new XElement("param", new XAttribute("key", "DISC_VERSION"), new XAttribute("fmt", "utf8"), new XAttribute("max_len", "8"), m_DISC_VERSION));
             xe1.Add(new XElement("param", new XAttribute("key", "PARENTAL_LEVEL"), new XAttribute("fmt", "int32"), new XAttribute("max_len", "4"), m_PARENTAL_LEVEL));
             xe1.Add(new XElement("param", new XAttribute("key", "PSP_SYSTEM_VER"), new XAttribute("fmt", "utf8"), new XAttribute("max_len", "8"), m_PS_SYS_VER));
             xe1.Add(new XElement("param", new XAttribute("key", "RESOLUTION"), new XAttribute("fmt", "int32"), new XAttribute("max_len", "4"), m_RESOLUTION));
