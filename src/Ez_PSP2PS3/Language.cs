@@ -537,9 +537,7 @@ namespace Ez_PSP2PS3
                     str = "Error\ncan't create ISO.BIN and MINIS.BIN";
                     break;
                 case LANG.ESP:
-                    // The second line of the Spanish text starts with a "c" directly after the \n,
-                    // so the shown text begins "cNo puede".
-                    str = "Error\ncNo puede crear ISO.BIN y MINIS.BIN";
+                    str = "Error\nNo puede crear ISO.BIN y MINIS.BIN";
                     break;
                 case LANG.FRA:
                     str = "Erreur\nne peut pas créer ISO.BIN et MINIS.BIN";

@@ -8,17 +8,26 @@ namespace TOOLS
 	{
 		public static void Copy(string sourceFileName, string destFileName)
 		{
-			// Progress is measured with MyDirectoryInfo, so both paths must be directories even
-			// though File.Copy is called.
+			// Progress is measured with MyDirectoryInfo, so both paths are directories: the tree is
+			// copied, then the copy's size is waited on.
 			long DirSize = new MyDirectoryInfo(sourceFileName).Length;
 			long length = 0;
-			File.Copy(sourceFileName, destFileName);
+			CopyTree(new DirectoryInfo(sourceFileName), destFileName);
 			while (length < DirSize)
 			{
 				length = new MyDirectoryInfo(destFileName).Length;
 			}
 
 			Thread.Sleep(100);
+		}
+
+		private static void CopyTree(DirectoryInfo source, string destFileName)
+		{
+			Directory.CreateDirectory(destFileName);
+			foreach (FileInfo FI in source.GetFiles())
+				FI.CopyTo(Path.Combine(destFileName, FI.Name), true);
+			foreach (DirectoryInfo DIR in source.GetDirectories())
+				CopyTree(DIR, Path.Combine(destFileName, DIR.Name));
 		}
 
 		public static void CreateDirectory(string sourceFileName)

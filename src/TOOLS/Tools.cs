@@ -3,6 +3,7 @@ namespace TOOLS
 	using System;
 	using System.Diagnostics;
 	using System.Drawing;
+	using System.Globalization;
 	using System.IO;
 	using System.Reflection;
 	using System.Threading;
@@ -33,13 +34,13 @@ namespace TOOLS
 		private static string Arrondir(double m_Bytes, int nbr_apres_virgule)
 		{
 			string m_Resultat = m_Bytes.ToString();
-			// Cuts the decimals at a comma, so this only truncates under cultures with a comma
-			// separator; with no comma the full text comes back. Truncates, never rounds: 1.996
-			// with 2 digits gives "1,99".
-			int comma = m_Resultat.IndexOf(',');
+			// Cuts the decimals at the current culture's decimal separator; with no separator the
+			// full text comes back. Truncates, never rounds: 1.996 with 2 digits gives "1,99".
+			string separator = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+			int comma = m_Resultat.IndexOf(separator);
 			if (comma < 0)
 				return m_Resultat;
-			return m_Resultat.Substring(0, Math.Min(m_Resultat.Length, comma + 1 + nbr_apres_virgule));
+			return m_Resultat.Substring(0, Math.Min(m_Resultat.Length, comma + separator.Length + nbr_apres_virgule));
 		}
 
 		public static void AskColor(ref Color myColor)
@@ -100,10 +101,10 @@ namespace TOOLS
 
 		public static bool ColorExist(string ARGBStr)
 		{
-			// Non-numeric text throws here, outside the try.
-			int ARGB = int.Parse(ARGBStr);
+			int ARGB;
 			try
 			{
+				ARGB = int.Parse(ARGBStr);
 				Color c = Color.FromArgb(ARGB);
 			}
 			catch
