@@ -142,8 +142,9 @@ namespace PS3Tools
             // The SFX path must be set before the conversion, which writes to it.
             Set(pathSFO);
 
-            // The return value is ignored, so a failed conversion is only noticed when parsing.
-            this.SFO2SFX();
+            // A failed conversion writes no SFX, so it is reported here instead of waited on.
+            if (!this.SFO2SFX())
+                throw new IOException("Conversion of " + pathSFO + " failed");
 
             // Contenu du SFO pour détecter le type
             string result1 = File.ReadAllText(pathSFO);
@@ -251,9 +252,11 @@ namespace PS3Tools
             for (int i = 0; i < nlNodeList.Count; i++)
             {
 
-                // APP_VER appears in the PSP layout but is not read back here.
                 switch (nlNodeList[i].Attributes.GetNamedItem("key").Value)
                 {
+                    case "APP_VER":
+                        m_APP_VER = nlNodeList[i].InnerText;
+                        break;
                     case "BOOTABLE":
                         m_BOOTABLE = nlNodeList[i].InnerText;
                         break;
@@ -278,6 +281,9 @@ namespace PS3Tools
                     case "PSP_SYSTEM_VER":
                         m_PS_SYS_VER = nlNodeList[i].InnerText;
                         break;
+                    case "RESOLUTION":
+                        m_RESOLUTION = nlNodeList[i].InnerText;
+                        break;
                     case "REGION":
                         m_REGION = nlNodeList[i].InnerText;
                         break;
@@ -301,7 +307,7 @@ namespace PS3Tools
         /// </summary>
         private bool SFX2SFO()
         {
-            // r stays 0 if starting the process throws, so a launch failure is treated as success.
+            // A launch that throws fails like a non-zero exit code.
             int r = 0;
 
             try
@@ -322,10 +328,12 @@ namespace PS3Tools
 
                 process.WaitForExit();
                 r = process.ExitCode;
+                process.Dispose();
 
             }
             catch (Exception)
             {
+                return false;
             }
             Thread.Sleep(100);
             if(r != 0)
@@ -368,9 +376,11 @@ namespace PS3Tools
                 process.Start();
                 process.WaitForExit();
                 r = process.ExitCode;
+                process.Dispose();
             }
             catch (Exception)
             {
+                return false;
             }
             System.Threading.Thread.Sleep(100);
             if (r != 0)
@@ -386,7 +396,8 @@ namespace PS3Tools
             // The output path fixes where the temporary SFX file is written.
             Set(outPathSFO);
             CreateSFX();
-            SFX2SFO();
+            if (!SFX2SFO())
+                throw new IOException("Conversion of " + m_pathSFX + " failed");
         }
         #region Get|Set
         /// <summary>

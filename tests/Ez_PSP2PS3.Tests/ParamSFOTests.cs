@@ -74,8 +74,26 @@ namespace Ez_PSP2PS3.Tests
             sfo.RESOLUTION = "1";
             sfo.TITLE = "Jeu PSP";
 
-            ParamSFO read = WriteThenRead(sfo, 12, "BOOTABLE", "CATEGORY", "DISC_ID", "DISC_NUMBER", "DISC_TOTAL", "DISC_VERSION", "PARENTAL_LEVEL", "PS_SYS_VER", "REGION", "TITLE");
+            ParamSFO read = WriteThenRead(sfo, 12, "BOOTABLE", "CATEGORY", "DISC_ID", "DISC_NUMBER", "DISC_TOTAL", "DISC_VERSION", "PARENTAL_LEVEL", "PS_SYS_VER", "REGION", "RESOLUTION", "TITLE");
             Assert.AreEqual("", read.TITLE_ID + read.VERSION + read.APP_VER + read.ATTRIBUTE);
+
+            // What is read is written back whole, APP_VER included.
+            read.Write("BACK.SFO");
+            Assert.AreEqual(File.ReadAllBytes("PARAM.SFO"), File.ReadAllBytes("BACK.SFO"));
+        }
+
+        /// <summary>
+        /// A converter that fails on its input, or that cannot start, makes Read and Write throw.
+        /// </summary>
+        [Test, Timeout(30000)]
+        public void ConverterFailureIsReported()
+        {
+            File.WriteAllText("PARAM.SFO", "not a PARAM.SFO");
+            Assert.Throws<IOException>(delegate { new ParamSFO(converter).Read("PARAM.SFO"); });
+
+            ParamSFO missing = new ParamSFO(Path.GetFullPath("missing.exe"));
+            Assert.Throws<IOException>(delegate { missing.Read("PARAM.SFO"); });
+            Assert.Throws<IOException>(delegate { missing.Write("OUT.SFO"); });
         }
     }
 }
