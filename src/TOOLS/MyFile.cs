@@ -28,7 +28,7 @@ namespace TOOLS
 
 		public static void Create(string filename)
 		{
-			File.Create(filename);
+			File.Create(filename).Close();
 			while (!File.Exists(filename)) ;
 			Thread.Sleep(100);
 		}

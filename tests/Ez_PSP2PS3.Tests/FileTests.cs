@@ -33,6 +33,10 @@ namespace Ez_PSP2PS3.Tests
 
             MyFile.Delete("c.txt");
             Assert.IsFalse(File.Exists("c.txt"));
+
+            MyFile.Create("d.txt");
+            File.WriteAllText("d.txt", "ddd");
+            Assert.AreEqual("ddd", File.ReadAllText("d.txt"));
         }
 
         [Test]
