@@ -125,9 +125,12 @@ namespace Ez_PSP2PS3
         private void LoadDefaultBackground()
         {
             Assembly assembly = Assembly.GetExecutingAssembly();
+            Image previous = panelBackground.BackgroundImage;
             // The resource name is the assembly name plus ".xmb fond.jpg". Renaming the embedded
             // file or the assembly makes the stream null.
             panelBackground.BackgroundImage = Image.FromStream(assembly.GetManifestResourceStream(assembly.GetName().Name + ".xmb fond.jpg"));
+            if (previous != null)
+                previous.Dispose();
             panelBackground.Refresh();
         }
 
@@ -139,10 +142,11 @@ namespace Ez_PSP2PS3
             dialog.FileName = "";
             dialog.InitialDirectory = lastFolder;
 
-            // A file picked from the application's working Tmp folder is treated like a cancel, so
-            // the pictures are never taken from the folder that saving overwrites. The comparison
-            // is a plain string match, so a path that differs only in case or form is not caught.
-            if (dialog.ShowDialog() == DialogResult.OK && Path.GetDirectoryName(dialog.FileName) + "\\" != pathApp + pathTmp)
+            // A file picked from the application's working Tmp folder or below it is treated like a
+            // cancel, so the pictures are never taken from the folder that saving overwrites. The
+            // comparison is a plain string match, so a path that differs only in case or form is
+            // not caught.
+            if (dialog.ShowDialog() == DialogResult.OK && !(Path.GetDirectoryName(dialog.FileName) + "\\").StartsWith(pathApp + pathTmp))
             {
                 lastFolder = Path.GetDirectoryName(dialog.FileName);
                 return dialog.FileName;
@@ -170,8 +174,8 @@ namespace Ez_PSP2PS3
         {
             Image source = Image.FromFile(pathIMG);
 
-            // Image.FromFile keeps the source file open while the returned image lives, and
-            // nothing here disposes it.
+            // Image.FromFile keeps the source file open while the returned image lives, so it is
+            // disposed before the result is saved, which may be over the source.
             if (width == 0 && height == 0)
             {
                 // Only PIC0 arrives with width and height at 0. If either side is over the limit,
@@ -197,10 +201,12 @@ namespace Ez_PSP2PS3
                 graphics.SmoothingMode = SmoothingMode.HighQuality;
                 graphics.DrawImage(source, 0, 0, width, height);
             }
+            source.Dispose();
             // The target size is fixed by the caller or by the clamp above, and the source is
             // stretched to fill it with no letterboxing. An existing file with the same name is
             // overwritten.
             result.Save(outPathIMG, ImageFormat.Png);
+            result.Dispose();
         }
 
         private void checkBoxPIC1_CheckedChanged(object sender, EventArgs e)
@@ -209,7 +215,7 @@ namespace Ez_PSP2PS3
             {
                 pathPIC1 = OpenIMG("PIC1");
                 if (pathPIC1 != "")
-                    panelBackground.BackgroundImage = Image.FromFile(pathPIC1);
+                    panelBackground.BackgroundImage = Image.FromStream(new MemoryStream(File.ReadAllBytes(pathPIC1)));
                 else
                 {
                     LoadDefaultBackground();
@@ -233,7 +239,7 @@ namespace Ez_PSP2PS3
             {
                 pathICON0 = OpenIMG(" ICON0");
                 if (pathICON0 != "")
-                    pictureBoxICON0.Image = Image.FromFile(pathICON0);
+                    pictureBoxICON0.Image = Image.FromStream(new MemoryStream(File.ReadAllBytes(pathICON0)));
                 else
                 {
                     pictureBoxICON0.Image = pictureBoxICON0.InitialImage;
@@ -255,7 +261,7 @@ namespace Ez_PSP2PS3
                 pathPIC0 = OpenIMG("PIC0");
                 if (pathPIC0 != "")
                 {
-                    pictureBoxPIC0.Image = Image.FromFile(pathPIC0);
+                    pictureBoxPIC0.Image = Image.FromStream(new MemoryStream(File.ReadAllBytes(pathPIC0)));
                     checkBoxPIC2.Enabled = true;
                 }
                 else
@@ -304,7 +310,7 @@ namespace Ez_PSP2PS3
                 {
                     // Saving is refused for the working Tmp folder or anything below it, because
                     // the automatic flow deletes that tree.
-                    if (!folderDialog.SelectedPath.Contains(pathApp + pathTmp))
+                    if (!(folderDialog.SelectedPath + "\\").Contains(pathApp + pathTmp))
                     {
                         RedimIMG(folderDialog.SelectedPath + "\\");
                         MessageBox.Show(Tools.ToFirstUpper(lang.pictureDone));
