@@ -81,6 +81,7 @@ namespace TOOLS
 			try
 			{
 				FtpWebResponse myFtpWebResponse = (FtpWebResponse)myFtpWebRequest.GetResponse();
+				myFtpWebResponse.Close();
 				return true;
 			}
 			catch (WebException wex)
@@ -119,7 +120,7 @@ namespace TOOLS
 				// at the returned buffer.
 				for (int i = 0; i < intTotalEntries; i++)
 				{
-					ptrTmp = new IntPtr((int)PTR + i * ServerInfo100);
+					ptrTmp = new IntPtr(PTR.ToInt64() + i * ServerInfo100);
 					_SERVER_INFO_100 server_info_100 = (_SERVER_INFO_100)Marshal.PtrToStructure(ptrTmp, typeof(_SERVER_INFO_100));
 					AL.Add(server_info_100.sv100_name);
 				}
