@@ -22,8 +22,7 @@ namespace TOOLS
 	public static class Tools
 	{
 		/// <summary>
-		/// Relative to the working directory; NeedSign also uses the literal "Tmp\\" for the same
-		/// folder.
+		/// Relative to the working directory.
 		/// </summary>
 		public const string pathTmp = "Tmp\\";
 
@@ -94,9 +93,7 @@ namespace TOOLS
 
 		public static Color ColorStr2Color(string newColor)
 		{
-			Color myColor;
-			myColor = Color.FromArgb(int.Parse(newColor));
-			return myColor;
+			return Color.FromArgb(int.Parse(newColor));
 		}
 
 		public static bool ColorExist(string ARGBStr)
@@ -105,7 +102,6 @@ namespace TOOLS
 			try
 			{
 				ARGB = int.Parse(ARGBStr);
-				Color c = Color.FromArgb(ARGB);
 			}
 			catch
 			{
@@ -185,7 +181,7 @@ namespace TOOLS
 					myProcess.StartInfo.Arguments += " \"" + pathExtract + "\"";
 				}
 				myProcess.StartInfo.CreateNoWindow = true;
-				myProcess.StartInfo.WindowStyle = ProcessWindowStyle.Hidden; ;
+				myProcess.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
 				myProcess.StartInfo.UseShellExecute = false;
 				myProcess.StartInfo.RedirectStandardOutput = false;
 				myProcess.Start();
@@ -209,7 +205,6 @@ namespace TOOLS
 			Assembly oAssembly = Assembly.GetExecutingAssembly();
 			// Resource names are the assembly name, a dot and the file name.
 			Stream oStreamRead = oAssembly.GetManifestResourceStream(oAssembly.GetName().Name + "." + fileName);
-			string nameSpace = oAssembly.GetName().Name;
 			BinaryWriter oBinaryWrite = new BinaryWriter(File.Create(outPathFilename));
 			byte[] btReadAllBytes = new byte[oStreamRead.Length];
 			int iLength = oStreamRead.Read(btReadAllBytes, 0, btReadAllBytes.Length);
@@ -233,13 +228,13 @@ namespace TOOLS
 			int isSign = 0;
 			ExtractFile7z(isoPathFilename, pathTmp, false, "PSP_GAME\\SYSDIR\\*.BIN");
 			ExtractFile7z(isoPathFilename, pathTmp, false, "PSP_GAME\\SYSDIR\\EBOOT.OLD");
-			if (File.Exists("Tmp\\OPNSSMP.BIN"))
+			if (File.Exists(pathTmp + "OPNSSMP.BIN"))
 			{
-				if (new FileInfo("Tmp\\OPNSSMP.BIN").Length != 0)
+				if (new FileInfo(pathTmp + "OPNSSMP.BIN").Length != 0)
 				{
 					withCFW = 1;
 				}
-				MyFile.Delete("Tmp\\OPNSSMP.BIN");
+				MyFile.Delete(pathTmp + "OPNSSMP.BIN");
 			}
 			if (File.Exists(pathTmp + "EBOOT.BIN"))
 			{
