@@ -16,7 +16,7 @@ namespace TOOLS
 		public MyDirectoryInfo(string path)
 		{
 			m_DirectoryInfo = new DirectoryInfo(path);
-			this.Length = this.m_Length(this.m_DirectoryInfo);
+			this.Length = this.ComputeLength(this.m_DirectoryInfo);
 			this.m_path = path;
 		}
 
@@ -28,9 +28,9 @@ namespace TOOLS
 				subDirectory.Delete(true);
 			}
 
-			foreach (var fileSplitBIg in this.m_DirectoryInfo.GetFiles())
+			foreach (var file in this.m_DirectoryInfo.GetFiles())
 			{
-				fileSplitBIg.Delete();
+				file.Delete();
 			}
 			Thread.Sleep(100);
 		}
@@ -54,7 +54,7 @@ namespace TOOLS
 		/// <summary>
 		/// Recursive total of file sizes; an unreadable subfolder throws and aborts the total.
 		/// </summary>
-		private long m_Length(DirectoryInfo folder)
+		private long ComputeLength(DirectoryInfo folder)
 		{
 			long size = 0;
 			// Add file sizes.
@@ -65,7 +65,7 @@ namespace TOOLS
 			// Add subdirectory sizes.
 			foreach (var subfolder in folder.GetDirectories())
 			{
-				size += this.m_Length(subfolder);
+				size += this.ComputeLength(subfolder);
 			}
 			return size;
 		}

@@ -8,7 +8,7 @@ namespace TOOLS
 	{
 		public static void Copy(string sourceFileName, string destFileName, bool overwrite = true)
 		{
-			long DirSize = new FileInfo(sourceFileName).Length;
+			long fileSize = new FileInfo(sourceFileName).Length;
 			long length = 0;
 			// The destination is deleted first so the size wait below starts from an empty or
 			// missing file.
@@ -18,9 +18,9 @@ namespace TOOLS
 
 			// Waits until the copy is at least as large as the source; a zero-length source skips
 			// the wait.
-			while (length < DirSize)
+			while (length < fileSize)
 			{
-				length = new FileInfo(destFileName).Length; ;
+				length = new FileInfo(destFileName).Length;
 			}
 
 			Thread.Sleep(100);
