@@ -71,7 +71,7 @@ namespace TOOLS
 			// pair makes an anonymous request.
 			if (ftpPassword != "" && ftpUserID != "")
 			{
-				myFtpWebRequest.Credentials = new NetworkCredential(ftpUserID.ToString().Trim(), ftpPassword.ToString().Trim());
+				myFtpWebRequest.Credentials = new NetworkCredential(ftpUserID.Trim(), ftpPassword.Trim());
 			}
 			myFtpWebRequest.Method = WebRequestMethods.Ftp.ListDirectory;
 			myFtpWebRequest.UsePassive = true;
@@ -109,9 +109,9 @@ namespace TOOLS
 				int intEntriesRead;
 				int intTotalEntries;
 				int intResumeHandle;
-				// Level 100 with preferred length -1 asks for every entry in one buffer; server
-				// type 3 is workstations plus servers (1 | 2).
-				int intRetVal = NetServerEnum(null, 100, ref PTR, -1, out intEntriesRead, out intTotalEntries, 3, null, out intResumeHandle);
+				// Level 100 with the maximum preferred length asks for every entry in one buffer,
+				// for workstations and servers alike.
+				int intRetVal = NetServerEnum(null, LVL_100, ref PTR, MAX_PREFERRED_LENGTH, out intEntriesRead, out intTotalEntries, SV_TYPE_WORKSTATION | SV_TYPE_SERVER, null, out intResumeHandle);
 				if (intRetVal != 0)
 				{
 					throw new Win32Exception(intRetVal);
@@ -149,7 +149,7 @@ namespace TOOLS
 		[DllImport("Netapi32", CharSet = CharSet.Auto, SetLastError = true),
 		 SuppressUnmanagedCodeSecurity]
 		public static extern int NetServerEnum(
-			string ServerNane, // must be null
+			string ServerName, // must be null
 			int dwLevel,
 			ref IntPtr pBuf,
 			int dwPrefMaxLen,
@@ -177,9 +177,6 @@ namespace TOOLS
 
 		public List<string> GetHostAddressesStr()
 		{
-			// This result is thrown away; the loop below resolves the host entry again.
-			GetLocalIPList();
-
 			List<string> myIPList = new List<string>();
 			foreach (IPAddress ip in GetLocalIPList())
 			{
