@@ -82,27 +82,27 @@ namespace PS3Tools
         {
             // The PS3 layout writes APP_VER, ATTRIBUTE, SOUND_FORMAT, TITLE_ID and VERSION but no
             // disc or region keys.
-            XDocument doc5 = new XDocument(new XDeclaration("1.0", "utf-8", "yes"));
+            XDocument doc = new XDocument(new XDeclaration("1.0", "utf-8", "yes"));
 
-            XElement xe1 = new XElement("paramsfo", new XAttribute("add_hidden", "false"));
-            xe1.Add(new XElement("param", new XAttribute("key", "APP_VER"), new XAttribute("fmt", "utf8"), new XAttribute("max_len", "8"), m_APP_VER));
-            xe1.Add(new XElement("param", new XAttribute("key", "ATTRIBUTE"), new XAttribute("fmt", "int32"), new XAttribute("max_len", "4"), m_ATTRIBUTE));
-            xe1.Add(new XElement("param", new XAttribute("key", "BOOTABLE"), new XAttribute("fmt", "int32"), new XAttribute("max_len", "4"), m_BOOTABLE));
-            xe1.Add(new XElement("param", new XAttribute("key", "CATEGORY"), new XAttribute("fmt", "utf8"), new XAttribute("max_len", "4"), m_CATEGORY));
-            xe1.Add(new XElement("param", new XAttribute("key", "PARENTAL_LEVEL"), new XAttribute("fmt", "int32"), new XAttribute("max_len", "4"), m_PARENTAL_LEVEL));
-            xe1.Add(new XElement("param", new XAttribute("key", "PS3_SYSTEM_VER"), new XAttribute("fmt", "utf8"), new XAttribute("max_len", "8"), m_PS_SYS_VER));
-            xe1.Add(new XElement("param", new XAttribute("key", "RESOLUTION"), new XAttribute("fmt", "int32"), new XAttribute("max_len", "4"), m_RESOLUTION));
-            xe1.Add(new XElement("param", new XAttribute("key", "SOUND_FORMAT"), new XAttribute("fmt", "int32"), new XAttribute("max_len", "4"), m_SOUND_FORMAT));
-            xe1.Add(new XElement("param", new XAttribute("key", "TITLE"), new XAttribute("fmt", "utf8"), new XAttribute("max_len", "128"), m_TITLE));
-            xe1.Add(new XElement("param", new XAttribute("key", "TITLE_ID"), new XAttribute("fmt", "utf8"), new XAttribute("max_len", "16"), m_TITLE_ID));
-            xe1.Add(new XElement("param", new XAttribute("key", "VERSION"), new XAttribute("fmt", "utf8"), new XAttribute("max_len", "8"), m_VERSION));
+            XElement paramsfo = new XElement("paramsfo", new XAttribute("add_hidden", "false"));
+            paramsfo.Add(new XElement("param", new XAttribute("key", "APP_VER"), new XAttribute("fmt", "utf8"), new XAttribute("max_len", "8"), m_APP_VER));
+            paramsfo.Add(new XElement("param", new XAttribute("key", "ATTRIBUTE"), new XAttribute("fmt", "int32"), new XAttribute("max_len", "4"), m_ATTRIBUTE));
+            paramsfo.Add(new XElement("param", new XAttribute("key", "BOOTABLE"), new XAttribute("fmt", "int32"), new XAttribute("max_len", "4"), m_BOOTABLE));
+            paramsfo.Add(new XElement("param", new XAttribute("key", "CATEGORY"), new XAttribute("fmt", "utf8"), new XAttribute("max_len", "4"), m_CATEGORY));
+            paramsfo.Add(new XElement("param", new XAttribute("key", "PARENTAL_LEVEL"), new XAttribute("fmt", "int32"), new XAttribute("max_len", "4"), m_PARENTAL_LEVEL));
+            paramsfo.Add(new XElement("param", new XAttribute("key", "PS3_SYSTEM_VER"), new XAttribute("fmt", "utf8"), new XAttribute("max_len", "8"), m_PS_SYS_VER));
+            paramsfo.Add(new XElement("param", new XAttribute("key", "RESOLUTION"), new XAttribute("fmt", "int32"), new XAttribute("max_len", "4"), m_RESOLUTION));
+            paramsfo.Add(new XElement("param", new XAttribute("key", "SOUND_FORMAT"), new XAttribute("fmt", "int32"), new XAttribute("max_len", "4"), m_SOUND_FORMAT));
+            paramsfo.Add(new XElement("param", new XAttribute("key", "TITLE"), new XAttribute("fmt", "utf8"), new XAttribute("max_len", "128"), m_TITLE));
+            paramsfo.Add(new XElement("param", new XAttribute("key", "TITLE_ID"), new XAttribute("fmt", "utf8"), new XAttribute("max_len", "16"), m_TITLE_ID));
+            paramsfo.Add(new XElement("param", new XAttribute("key", "VERSION"), new XAttribute("fmt", "utf8"), new XAttribute("max_len", "8"), m_VERSION));
             
-            doc5.Add(xe1);
+            doc.Add(paramsfo);
             // The two trailing newlines end the saved file after the root element.
-            doc5.Add('\n');
-            doc5.Add('\n');
+            doc.Add('\n');
+            doc.Add('\n');
 
-            doc5.Save(m_pathSFX);
+            doc.Save(m_pathSFX);
         }
         /// <summary>
         /// The PSP layout writes disc and region keys and no TITLE_ID, VERSION, ATTRIBUTE or
@@ -110,28 +110,28 @@ namespace PS3Tools
         /// </summary>
         private void CreateSFXPSP()
         {
-            XDocument doc5 = new XDocument(new XDeclaration("1.0", "utf-8", "yes"));
+            XDocument doc = new XDocument(new XDeclaration("1.0", "utf-8", "yes"));
 
-            XElement xe1 = new XElement("paramsfo", new XAttribute("add_hidden", "false"));
-            xe1.Add(new XElement("param", new XAttribute("key", "APP_VER"), new XAttribute("fmt", "utf8"), new XAttribute("max_len", "8"), m_APP_VER));
-            xe1.Add(new XElement("param", new XAttribute("key", "BOOTABLE"), new XAttribute("fmt", "int32"), new XAttribute("max_len", "4"), m_BOOTABLE));
-            xe1.Add(new XElement("param", new XAttribute("key", "CATEGORY"), new XAttribute("fmt", "utf8"), new XAttribute("max_len", "4"), m_CATEGORY));
-            xe1.Add(new XElement("param", new XAttribute("key", "DISC_ID"), new XAttribute("fmt", "utf8"), new XAttribute("max_len", "16"), m_DISC_ID));
-            xe1.Add(new XElement("param", new XAttribute("key", "DISC_NUMBER"), new XAttribute("fmt", "int32"), new XAttribute("max_len", "4"), m_DISC_NUMBER));
-            xe1.Add(new XElement("param", new XAttribute("key", "DISC_TOTAL"), new XAttribute("fmt", "int32"), new XAttribute("max_len", "4"), m_DISC_TOTAL));
-            xe1.Add(new XElement("param", new XAttribute("key", "DISC_VERSION"), new XAttribute("fmt", "utf8"), new XAttribute("max_len", "8"), m_DISC_VERSION));
-            xe1.Add(new XElement("param", new XAttribute("key", "PARENTAL_LEVEL"), new XAttribute("fmt", "int32"), new XAttribute("max_len", "4"), m_PARENTAL_LEVEL));
-            xe1.Add(new XElement("param", new XAttribute("key", "PSP_SYSTEM_VER"), new XAttribute("fmt", "utf8"), new XAttribute("max_len", "8"), m_PS_SYS_VER));
-            xe1.Add(new XElement("param", new XAttribute("key", "RESOLUTION"), new XAttribute("fmt", "int32"), new XAttribute("max_len", "4"), m_RESOLUTION));
-            xe1.Add(new XElement("param", new XAttribute("key", "REGION"), new XAttribute("fmt", "int32"), new XAttribute("max_len", "4"), m_REGION));
+            XElement paramsfo = new XElement("paramsfo", new XAttribute("add_hidden", "false"));
+            paramsfo.Add(new XElement("param", new XAttribute("key", "APP_VER"), new XAttribute("fmt", "utf8"), new XAttribute("max_len", "8"), m_APP_VER));
+            paramsfo.Add(new XElement("param", new XAttribute("key", "BOOTABLE"), new XAttribute("fmt", "int32"), new XAttribute("max_len", "4"), m_BOOTABLE));
+            paramsfo.Add(new XElement("param", new XAttribute("key", "CATEGORY"), new XAttribute("fmt", "utf8"), new XAttribute("max_len", "4"), m_CATEGORY));
+            paramsfo.Add(new XElement("param", new XAttribute("key", "DISC_ID"), new XAttribute("fmt", "utf8"), new XAttribute("max_len", "16"), m_DISC_ID));
+            paramsfo.Add(new XElement("param", new XAttribute("key", "DISC_NUMBER"), new XAttribute("fmt", "int32"), new XAttribute("max_len", "4"), m_DISC_NUMBER));
+            paramsfo.Add(new XElement("param", new XAttribute("key", "DISC_TOTAL"), new XAttribute("fmt", "int32"), new XAttribute("max_len", "4"), m_DISC_TOTAL));
+            paramsfo.Add(new XElement("param", new XAttribute("key", "DISC_VERSION"), new XAttribute("fmt", "utf8"), new XAttribute("max_len", "8"), m_DISC_VERSION));
+            paramsfo.Add(new XElement("param", new XAttribute("key", "PARENTAL_LEVEL"), new XAttribute("fmt", "int32"), new XAttribute("max_len", "4"), m_PARENTAL_LEVEL));
+            paramsfo.Add(new XElement("param", new XAttribute("key", "PSP_SYSTEM_VER"), new XAttribute("fmt", "utf8"), new XAttribute("max_len", "8"), m_PS_SYS_VER));
+            paramsfo.Add(new XElement("param", new XAttribute("key", "RESOLUTION"), new XAttribute("fmt", "int32"), new XAttribute("max_len", "4"), m_RESOLUTION));
+            paramsfo.Add(new XElement("param", new XAttribute("key", "REGION"), new XAttribute("fmt", "int32"), new XAttribute("max_len", "4"), m_REGION));
             // The TITLE length limit here differs from the 128 used in the PS3 layout.
-            xe1.Add(new XElement("param", new XAttribute("key", "TITLE"), new XAttribute("fmt", "utf8"), new XAttribute("max_len", "143"), m_TITLE));
+            paramsfo.Add(new XElement("param", new XAttribute("key", "TITLE"), new XAttribute("fmt", "utf8"), new XAttribute("max_len", "143"), m_TITLE));
             
-            doc5.Add(xe1);
-            doc5.Add('\n');
-            doc5.Add('\n');
+            doc.Add(paramsfo);
+            doc.Add('\n');
+            doc.Add('\n');
 
-            doc5.Save(m_pathSFX);
+            doc.Save(m_pathSFX);
         }
         /// <summary>
         /// Lit les informations d'un fichier ParamSFO
@@ -147,11 +147,11 @@ namespace PS3Tools
                 throw new IOException("Conversion of " + pathSFO + " failed");
 
             // Contenu du SFO pour détecter le type
-            string result1 = File.ReadAllText(pathSFO);
+            string contentSFO = File.ReadAllText(pathSFO);
 
             // Any occurrence of "PS3" in the raw file makes it PS3; everything else is treated as
             // PSP.
-            if (result1.Contains("PS3"))
+            if (contentSFO.Contains("PS3"))
             {
                 m_TYPE = TYPE.PS3;
             }
@@ -308,7 +308,7 @@ namespace PS3Tools
         private bool SFX2SFO()
         {
             // A launch that throws fails like a non-zero exit code.
-            int r = 0;
+            int exitCode = 0;
 
             try
             {
@@ -327,7 +327,7 @@ namespace PS3Tools
                 process.Start();
 
                 process.WaitForExit();
-                r = process.ExitCode;
+                exitCode = process.ExitCode;
                 process.Dispose();
 
             }
@@ -336,7 +336,7 @@ namespace PS3Tools
                 return false;
             }
             Thread.Sleep(100);
-            if(r != 0)
+            if(exitCode != 0)
                 return false;
 
             // Waits until the output file exists; this loops forever if it never appears.
@@ -360,7 +360,7 @@ namespace PS3Tools
         /// </summary>
         private bool SFO2SFX()
         {
-            int r = 0;
+            int exitCode = 0;
             try
             {
                 Process process = new Process();
@@ -375,15 +375,15 @@ namespace PS3Tools
 
                 process.Start();
                 process.WaitForExit();
-                r = process.ExitCode;
+                exitCode = process.ExitCode;
                 process.Dispose();
             }
             catch (Exception)
             {
                 return false;
             }
-            System.Threading.Thread.Sleep(100);
-            if (r != 0)
+            Thread.Sleep(100);
+            if (exitCode != 0)
                 return false;
             return true;
         }
