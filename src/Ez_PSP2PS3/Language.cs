@@ -26,10 +26,6 @@ namespace Ez_PSP2PS3
         public string and;
         public string background;
         public string binFromPBP;
-        /// <summary>
-        /// The Set methods assign this field on lines with no number, so it is filled in the same
-        /// way as the others.
-        /// </summary>
         public string by;
         public string cancel;
         public string chooseOutputDir;
