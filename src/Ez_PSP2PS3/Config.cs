@@ -117,10 +117,10 @@ namespace Ez_PSP2PS3
             conf.saveFix = saveFixNode.Count == 0 ? true : ((saveFixNode[0].InnerText == "True" || saveFixNode[0].InnerText == "False") ? bool.Parse(saveFixNode[0].InnerText) : true);
 
             //text color
-            XmlNodeList textColor = xml.GetElementsByTagName("TEXT_COLOR");
+            XmlNodeList textColorNode = xml.GetElementsByTagName("TEXT_COLOR");
             // The fallback here is -16777216, while WriteDefaultConfig writes "-1". So a fresh
             // file and a file with a bad colour give different text colours.
-            conf.textColor = textColor.Count == 0 ? "-16777216" : (!Tools.ColorExist(textColor[0].InnerText) ? "-16777216" : textColor[0].InnerText);
+            conf.textColor = textColorNode.Count == 0 ? "-16777216" : (!Tools.ColorExist(textColorNode[0].InnerText) ? "-16777216" : textColorNode[0].InnerText);
 
             //last folder
             XmlNodeList lastFolderDIRNode = xml.GetElementsByTagName("LAST_FOLDER");
@@ -145,12 +145,11 @@ namespace Ez_PSP2PS3
             //tab page
             XmlNodeList TAB_PAGENode = xml.GetElementsByTagName("TAB_PAGE");
             // Values from 0 through 4 are kept, and anything else, including non-numbers, becomes
-            // 0. The second int.Parse sees the same text TryParse already accepted, so it cannot
-            // throw.
+            // 0.
             if (TAB_PAGENode.Count != 0)
             {
                 int val = 0;
-                conf.tabPage = !int.TryParse(TAB_PAGENode[0].InnerText, out val) ? 0 : ((val < 0 || val > 4) ? 0 : int.Parse(TAB_PAGENode[0].InnerText));
+                conf.tabPage = !int.TryParse(TAB_PAGENode[0].InnerText, out val) ? 0 : ((val < 0 || val > 4) ? 0 : val);
             }
             else
             {
